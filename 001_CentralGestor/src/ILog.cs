@@ -1,0 +1,7 @@
+namespace CentralGestor
+{
+    interface ILog
+    {
+        string[] GetLog();
+    }
+}

@@ -1,0 +1,92 @@
+using CentralGestor;
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.IO;
+using System.Net;
+using System.Net.Sockets;
+
+namespace CentralGestor.Workers
+{
+    public class ServidorRemotoWorker: ILog
+    {
+        private List<string> Log = new List<string>();
+
+        public ServidorRemotoWorker()
+        {   
+            Log.Add("AcessoRemotoWorker: Iniciando acesso remoto");
+        }
+
+        public string[] GetLog()
+        {
+            return Log.ToArray();
+        }
+
+        private string GetComandoStream(MemoryStream memStream)
+        {
+            memStream.Position = 0;
+            StreamReader sr = new StreamReader(memStream);
+            return sr.ReadToEnd();
+        }
+
+        public void AguardarConexao()
+        {            
+            TcpListener tcpListener = null;
+            int Port = 1010;            
+
+            // Create and start listening for connections
+            try
+            {
+                tcpListener = new TcpListener(IPAddress.Any, Port);
+                tcpListener.Start();
+            }
+            catch (Exception ex)
+            {
+                Log.Add("Erro ao inicializar servidor: " + ex.Message);
+            }
+
+            while (true)
+            {
+                TcpClient tcpClient = null;
+                NetworkStream netStream = null;
+                try
+                {
+                    if (tcpListener.Pending())
+                    {
+                        tcpClient = tcpListener.AcceptTcpClient();
+
+                        StreamReader reader = new StreamReader(tcpClient.GetStream());
+                        string comando = reader.ReadLine();
+
+                        ExecutarComando(comando, tcpClient);
+                    }
+
+                    if (netStream != null)
+                        netStream.Close();
+                    if (tcpClient != null)
+                        tcpClient.Close();
+                }
+                catch (Exception)
+                {
+                }
+            }
+        }
+
+        private void ExecutarComando(string comando, TcpClient cliente)
+        {
+            if (comando == "BK001")
+            {
+                FileInfo backup = new FileInfo(@"C:\Temp\enviar.rar");
+
+                byte[] data = BitConverter.GetBytes(backup.Length);
+
+                
+                byte[] data2 = File.ReadAllBytes(backup.FullName);
+
+                cliente.Client.Send(data); 
+
+                cliente.Client.Send(data2);
+            }
+        }
+    }
+}

@@ -1,0 +1,26 @@
+using Cybevia.Consulta.Interop.Interfaces;
+
+namespace Cybevia.Consulta.Interfaces
+{
+    /// <summary>
+    /// Lookups return the native reply parsed into records and throw on any error status.
+    /// </summary>
+    public interface IConsultaDados
+    {
+        IDadosEmpresa ConsultarSintegra(string CNPJ, string UF);
+
+        IDadosEmpresa ConsultarCNPJ(string CNPJ, string Captcha);
+
+        /// <summary>
+        /// The first parameter carries the CPF despite its name.
+        /// </summary>
+        IDadosPessoa ConsultarCPF(string CNPJ, string DataNascimento, string Captcha);
+
+        /// <summary>
+        /// Returns the same path it was given once the captcha image has been written there.
+        /// </summary>
+        string GerarCaptchaCPF(string AArquivo);
+
+        string GerarCaptchaCNPJ(string AArquivo);
+    }
+}
