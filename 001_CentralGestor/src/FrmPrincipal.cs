@@ -153,7 +153,7 @@ namespace CentralGestor
             if (memoLog.InvokeRequired)
             {
                 MemoCallback d = new MemoCallback(AddMemo);
-                this.Invoke(d, new object[] { txt });
+                memoLog.Invoke(d, new object[] { txt });
             }
             else
                 memoLog.AppendText(DateTime.Now.ToString() + " - " + txt + "\n");

@@ -6,7 +6,6 @@ using Gestor;
 using Gestor.Modelos;
 using DevExpress.XtraEditors;
 using DevExpress.LookAndFeel;
-using DevExpress.Skins;
 using Microsoft.Win32;
 using DevExpress.UserSkins;
 using DevExpress.Utils;

@@ -3,13 +3,11 @@ using System.IO;
 using System.Collections.Generic;
 using System.Windows.Forms;
 using Gestor.Util;
-using Gestor.Util.ACBr;
 using Amazon.S3;
 using Amazon;
 using Amazon.S3.Model;
 using Amazon.S3.Transfer;
 using Microsoft.Win32;
-using Gestor.Consultas;
 using Gestor;
 using SuperLockNet4;
 

@@ -1,5 +1,4 @@
 using Gestor;
-using Gestor.Forms;
 using Gestor.Modelos;
 using Gestor.Util;
 using NHibernate;

@@ -1,14 +1,8 @@
-using CentralGestor.Servicos;
 using Gestor.Enums;
 using Gestor.Modelos;
 using Gestor.Util;
 using MySql.Data.MySqlClient;
-using NFe.Classes;
 using NHibernate.Criterion;
-using SuperLock.Component.Cloud;
-using SuperLock.Component.Cloud.Config;
-using SuperLock.Library.Config;
-using SuperLock.Library.Config.Base;
 using System;
 using System.Collections.Generic;
 using System.Data;
@@ -203,7 +197,13 @@ namespace CentralGestor.Workers
             AddLog("DocFiscalWorker: arquivo XML exportado");
 
             AddLog("DocFiscalWorker: iniciando upload do arquivo XML");
-            AddLog("DocFiscalWorker: arquivo XML enviado com sucesso");
+
+            string retorno = Util.UploadArquivo(arquivo);
+
+            if (!string.IsNullOrEmpty(retorno))
+                AddLog("DocFiscalWorker: erro ao enviar arquivo XML: " + retorno);
+            else
+                AddLog("DocFiscalWorker: arquivo XML enviado com sucesso");
             
 
             Util.SalvarParam("data_ultima_exportacao", DateTime.Today.ToShortDateString(), "exportacao_doc_fiscal");
