@@ -10,7 +10,7 @@ export PATH="$PATH:$HOME/.pyenv/shims"
 if ! mysqladmin ping --silent > /dev/null 2>&1; then
   mkdir -p /run/mysqld && chown mysql:mysql /run/mysqld
   (mysqld_safe > /tmp/mariadb.log 2>&1 &)
-  for i in $(seq 60); do mysqladmin ping --silent 2>/dev/null && break; sleep 1; done
+  for i in $(seq 60); do mysqladmin ping --silent > /dev/null 2>&1 && break; sleep 1; done
 fi
 for banco in gestor gestor_testes; do
   mysql -e "CREATE DATABASE IF NOT EXISTS $banco" && mysql "$banco" < "$AQUI/schema.sql"
