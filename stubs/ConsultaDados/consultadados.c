@@ -11,6 +11,8 @@
 #include <string.h>
 #include <ctype.h>
 
+#define REGISTRO_INDISPONIVEL "Registro de consultas indisponível (CYBEVIA_CONSULTA_REGISTRO)"
+
 static char retorno[4096];
 static char captchaCNPJ[16] = "";
 static char captchaCPF[16] = "";
@@ -93,12 +95,18 @@ static const char *gerarCaptcha(const char *arquivo, char *codigo)
     return "OK";
 }
 
+/* A consulta aceita só o último código gerado para o seu tipo. */
+static int captchaConfere(const char *esperado, const char *informado)
+{
+    return esperado[0] && informado && strcmp(informado, esperado) == 0;
+}
+
 static const char *consultar(const char *tipo, const char *documento, const char *naoEncontrado)
 {
     char resto[2048];
     int achou = buscar(tipo, documento, resto, sizeof resto);
     if (achou < 0)
-        return erro("Registro de consultas indisponível (CYBEVIA_CONSULTA_REGISTRO)");
+        return erro(REGISTRO_INDISPONIVEL);
     if (!achou)
         return erro(naoEncontrado);
     snprintf(retorno, sizeof retorno, "OK|%s", resto);
@@ -123,7 +131,7 @@ const char *GerarCaptchaCPF(const char *arquivo)
 
 const char *ConsultarCNPJ(const char *cnpj, const char *captcha)
 {
-    if (!captchaCNPJ[0] || !captcha || strcmp(captcha, captchaCNPJ) != 0)
+    if (!captchaConfere(captchaCNPJ, captcha))
         return erro("Captcha inválido");
     return consultar("CNPJ", cnpj, "CNPJ não encontrado");
 }
@@ -131,11 +139,11 @@ const char *ConsultarCNPJ(const char *cnpj, const char *captcha)
 const char *ConsultarCPF(const char *cpf, const char *dataNascimento, const char *captcha)
 {
     char resto[2048], data[16], informada[16];
-    if (!captchaCPF[0] || !captcha || strcmp(captcha, captchaCPF) != 0)
+    if (!captchaConfere(captchaCPF, captcha))
         return erro("Captcha inválido");
     int achou = buscar("CPF", cpf, resto, sizeof resto);
     if (achou <= 0)
-        return achou < 0 ? erro("Registro de consultas indisponível (CYBEVIA_CONSULTA_REGISTRO)") : erro("CPF não encontrado");
+        return achou < 0 ? erro(REGISTRO_INDISPONIVEL) : erro("CPF não encontrado");
 
     char *nome = strchr(resto, '|');
     if (!nome)

@@ -176,6 +176,19 @@ namespace Gestor.Util
             };
         }
 
+        /// <summary>
+        /// Protocolo com que a SEFAZ simulada autorizou a chave, ou null quando não a conhece.
+        /// </summary>
+        private static string ProtocoloSefaz(string chave)
+        {
+            return (string)BaseDadosUtil.Executar("SELECT Protocolo FROM SefazNFe WHERE ChaveAcesso = @p0", true, chave);
+        }
+
+        private static NFeRetornoEvento NaoConsta(string chave)
+        {
+            return Retorno(217, "Rejeição: NF-e não consta na base de dados da SEFAZ", chave);
+        }
+
         internal static bool AutorizarNFe(NotaFiscal nota)
         {
             if (string.IsNullOrEmpty(nota.ChaveAcesso))
@@ -183,7 +196,7 @@ namespace Gestor.Util
                 nota.RetornoWebservice = "Rejeição: chave de acesso não informada";
                 return false;
             }
-            if (BaseDadosUtil.Executar("SELECT Protocolo FROM SefazNFe WHERE ChaveAcesso = @p0", true, nota.ChaveAcesso) != null)
+            if (ProtocoloSefaz(nota.ChaveAcesso) != null)
             {
                 nota.RetornoWebservice = "Rejeição: duplicidade de NF-e";
                 return false;
@@ -197,10 +210,8 @@ namespace Gestor.Util
 
         public static NFeRetornoEvento ConsultarChaveAcessoNFe(string chave)
         {
-            object protocolo = BaseDadosUtil.Executar("SELECT Protocolo FROM SefazNFe WHERE ChaveAcesso = @p0", true, chave);
-            return protocolo == null
-                ? Retorno(217, "Rejeição: NF-e não consta na base de dados da SEFAZ", chave)
-                : Retorno(100, "Autorizado o uso da NF-e", chave, (string)protocolo);
+            string protocolo = ProtocoloSefaz(chave);
+            return protocolo == null ? NaoConsta(chave) : Retorno(100, "Autorizado o uso da NF-e", chave, protocolo);
         }
 
         public static NFeRetornoEvento InutilizarNFe(NotaFiscalInutilizacao inutilizacao)
@@ -213,7 +224,7 @@ namespace Gestor.Util
         {
             object protocolo = BaseDadosUtil.Executar("SELECT Protocolo FROM SefazNFe WHERE ChaveAcesso = @p0 AND Cancelada = 0", true, nota.ChaveAcesso);
             if (protocolo == null)
-                return Retorno(217, "Rejeição: NF-e não consta na base de dados da SEFAZ", nota.ChaveAcesso);
+                return NaoConsta(nota.ChaveAcesso);
             if ((string)protocolo != nota.Protocolo)
                 return Retorno(222, "Rejeição: Protocolo de Autorização de Uso difere do cadastrado", nota.ChaveAcesso);
             BaseDadosUtil.Executar("UPDATE SefazNFe SET Cancelada = 1 WHERE ChaveAcesso = @p0", false, nota.ChaveAcesso);
