@@ -94,6 +94,8 @@ namespace CentralGestor
         {
             if (MessageBox.Show("Confirma finalização do aplicativo?", "Gestor", MessageBoxButtons.YesNoCancel, MessageBoxIcon.Question) == DialogResult.Yes)
             {
+                ForcarFechamento = true;
+                trayIcon.Visible = false;
                 Application.Exit();
             }
         }

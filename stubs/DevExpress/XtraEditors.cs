@@ -8,6 +8,16 @@ namespace DevExpress.XtraEditors
 {
     public class XtraForm : Form
     {
+        private bool carregado;
+
+        // O Mono dispara Load de novo a cada vez que a janela é recriada (ShowInTaskbar); o WinForms, uma vez só.
+        protected override void OnLoad(System.EventArgs e)
+        {
+            if (carregado)
+                return;
+            carregado = true;
+            base.OnLoad(e);
+        }
     }
 
     public class RepositoryItem : ISupportInitialize
