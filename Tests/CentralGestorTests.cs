@@ -116,6 +116,7 @@ namespace Backend.Tests
             Assert.Equal(StatusNotaFiscalEnum.AUTORIZADA, Status(pendente));
             Assert.Equal(StatusNotaFiscalEnum.INUTILIZADA, Status(naoVista));
             Assert.Equal(StatusNotaFiscalEnum.CANCELADA, Status(autorizada));
+            Assert.Equal(1L, Convert.ToInt64(Banco("SELECT COUNT(*) FROM NotaFiscalInutilizacao WHERE NumeroInicial = 2 AND Status = @p0 AND Protocolo IS NOT NULL", (int)StatusNotaFiscalEnum.AUTORIZADA)));
         }
 
         [Fact]

@@ -136,6 +136,7 @@ namespace CentralGestor.Workers
                                 {
                                     retorno = "Retorno inutilização: " + nf.xMotivo;
                                 }
+                                notaFiscalInutilizacao.Salvar(true);
                             }
                             else if (retornoWS.cStat == 100) //nota já foi autorizada, tentar cancelar
                             {
