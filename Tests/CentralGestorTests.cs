@@ -79,10 +79,15 @@ namespace Backend.Tests
             string pasta = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString());
             Util.SalvarParam("horario_backup", "00:00", "backup");
             Util.SalvarParam("data_ultimo_backup", "", "backup");
+            // Um arquivo no lugar da pasta faz o backup falhar; a execução seguinte ainda faz o backup.
+            Util.SalvarParam("diretorio", Path.Combine(typeof(CentralGestorTests).Assembly.Location, "backup"), "backup");
+            var worker = Worker<BackupWorker>();
+            worker.EfetuarBackup(null);
             Util.SalvarParam("diretorio", pasta, "backup");
 
-            Worker<BackupWorker>().EfetuarBackup(null);
+            worker.EfetuarBackup(null);
 
+            Assert.StartsWith("BackupWorker: erro ao efetuar backup: ", log[1]);
             string arquivo = Directory.GetFiles(pasta).Single();
             Assert.Contains("CREATE TABLE `NotaFiscal`", File.ReadAllText(arquivo));
             Assert.Contains("BackupWorker: backup enviado com sucesso", log);
@@ -139,10 +144,19 @@ namespace Backend.Tests
             Nota(5, StatusNotaFiscalEnum.AUTORIZADA, "CHAVE5", mesAnterior.AddDays(3), "<NFe><nNF>5</nNF></NFe>");
             Nota(6, StatusNotaFiscalEnum.AUTORIZADA, "CHAVE6", DateTime.Today.AddMonths(1), "<NFe><nNF>6</nNF></NFe>");
             Util.SalvarParam("data_ultima_exportacao", "", "exportacao_doc_fiscal");
-
-            Worker<DocFiscalWorker>().ExportarXML();
-
+            Util.SalvarParam("habilitar", "true", "exportacao_doc_fiscal");
+            Util.SalvarParam("corrigir_nf_pendente", "false", "exportacao_doc_fiscal");
             string arquivo = Path.Combine(Path.GetTempPath(), string.Format("NFe_{0:yyyyMM}.xml", mesAnterior));
+            // Uma pasta no lugar do arquivo faz a exportação falhar; o erro vai ao log e não derruba o agente.
+            File.Delete(arquivo);
+            Directory.CreateDirectory(arquivo);
+            var worker = Worker<DocFiscalWorker>();
+            try { worker.VerificarDocFiscal(null); }
+            finally { Directory.Delete(arquivo); }
+            Assert.StartsWith("DocFiscalWorker: erro ao exportar arquivo XML: ", log.Last());
+
+            worker.ExportarXML();
+
             Assert.Equal("<NotasFiscais><NFe><nNF>5</nNF></NFe></NotasFiscais>", File.ReadAllText(arquivo));
             Assert.Contains("DocFiscalWorker: arquivo XML enviado com sucesso", log);
             Assert.True(NoBucket(arquivo));

@@ -41,8 +41,8 @@ namespace CentralGestor.Workers
 
             TimeSpan tsHorarioBackup = TimeSpan.Parse(horario);
 
-            string proximoBackup = (dataUltimoBackup < DateTime.Today && tsHorarioBackup.TotalMinutes <= DateTime.Now.TimeOfDay.TotalMinutes) ?
-                string.Format("HOJE - {0}", tsHorarioBackup.ToString()) : string.Format("{0} -{1}", DateTime.Today.AddDays(1).ToShortDateString(), tsHorarioBackup.ToString());
+            string proximoBackup = (dataUltimoBackup < DateTime.Today) ?
+                string.Format("HOJE - {0}", tsHorarioBackup.ToString()) : string.Format("{0} - {1}", DateTime.Today.AddDays(1).ToShortDateString(), tsHorarioBackup.ToString());
 
             AddLog(string.Format("BackupWorker: Próximo backup agendado para: {0}", proximoBackup));
 
@@ -71,28 +71,36 @@ namespace CentralGestor.Workers
 
             if (dataUltimoBackup < DateTime.Today && tsHorarioBackup < DateTime.Now.TimeOfDay)
             {
-                efetuandoBackup = true;                
+                efetuandoBackup = true;
+                try
+                {
+                    AddLog("BackupWorker: efetuando backup da base de dados");
 
-                AddLog("BackupWorker: efetuando backup da base de dados");
-
-                string diretorioAux = Util.CarregarParamStr("diretorio", "backup");
+                    string diretorioAux = Util.CarregarParamStr("diretorio", "backup");
                     
-                String arquivo = BaseDadosUtil.BackupMySQL("CENTRALGESTOR", false, diretorioAux, true, AppInfo.Configuracao.CNPJ_CPF.Replace(".", "").Replace("-", "").Replace("/",""));
+                    String arquivo = BaseDadosUtil.BackupMySQL("CENTRALGESTOR", false, diretorioAux, true, AppInfo.Configuracao.CNPJ_CPF.Replace(".", "").Replace("-", "").Replace("/",""));
 
-                AddLog("BackupWorker: backup concluido");
+                    AddLog("BackupWorker: backup concluido");
 
-                AddLog("BackupWorker: iniciando upload do backup");
+                    AddLog("BackupWorker: iniciando upload do backup");
 
-                string retorno = UploadBackup(arquivo);
+                    string retorno = UploadBackup(arquivo);
 
-                if (!string.IsNullOrEmpty(retorno))                    
-                    AddLog("BackupWorker: erro ao enviar backup: " + retorno);                    
-                else
-                    AddLog("BackupWorker: backup enviado com sucesso");                
+                    if (!string.IsNullOrEmpty(retorno))                    
+                        AddLog("BackupWorker: erro ao enviar backup: " + retorno);                    
+                    else
+                        AddLog("BackupWorker: backup enviado com sucesso");                
 
-                Util.SalvarParam("data_ultimo_backup", DateTime.Today.ToShortDateString(), "backup");                
-
-                efetuandoBackup = false;
+                    Util.SalvarParam("data_ultimo_backup", DateTime.Today.ToShortDateString(), "backup");                
+                }
+                catch (Exception e)
+                {
+                    AddLog("BackupWorker: erro ao efetuar backup: " + e.Message);
+                }
+                finally
+                {
+                    efetuandoBackup = false;
+                }
             }
         }
 

@@ -55,9 +55,11 @@ namespace CentralGestor.Workers
 
                     if (new DateTime(dtUltimoExport.Year, dtUltimoExport.Month, 1) < new DateTime(DateTime.Today.Year, DateTime.Today.Month, 1))
                         ExportarXML();
-                    else
-                        timer = null;
                 }
+            }
+            catch (Exception e)
+            {
+                AddLog("DocFiscalWorker: erro ao exportar arquivo XML: " + e.Message);
             }
             finally
             {
@@ -208,8 +210,6 @@ namespace CentralGestor.Workers
             
 
             Util.SalvarParam("data_ultima_exportacao", DateTime.Today.ToShortDateString(), "exportacao_doc_fiscal");
-            
-            timer = null;            
         }                
     }
 }
