@@ -37,12 +37,13 @@ namespace CentralGestor.Workers
             // Create and start listening for connections
             try
             {
-                tcpListener = new TcpListener(IPAddress.Any, Port);
+                tcpListener = new TcpListener(IPAddress.Loopback, Port);
                 tcpListener.Start();
             }
             catch (Exception ex)
             {
                 Log.Add("Erro ao inicializar servidor: " + ex.Message);
+                return;
             }
 
             while (true)
@@ -60,14 +61,17 @@ namespace CentralGestor.Workers
 
                         ExecutarComando(comando, tcpClient);
                     }
-
+                }
+                catch (Exception ex)
+                {
+                    Log.Add("Erro na conexão remota: " + ex.Message);
+                }
+                finally
+                {
                     if (netStream != null)
                         netStream.Close();
                     if (tcpClient != null)
                         tcpClient.Close();
-                }
-                catch (Exception)
-                {
                 }
             }
         }
