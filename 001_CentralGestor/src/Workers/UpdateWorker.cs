@@ -7,6 +7,7 @@ namespace CentralGestor.Workers
 {
     public class UpdateWorker : Worker
     {
+        private Timer timer = null;
 
 
         public UpdateWorker()
@@ -21,7 +22,7 @@ namespace CentralGestor.Workers
 
         public override void IniciarWorker()
         {
-            Timer timer = new Timer(new TimerCallback(VerificarAtualizacoes), null, 18000000, 0);
+            timer = new Timer(new TimerCallback(VerificarAtualizacoes), null, 18000000, 18000000);
         }
 
     }
