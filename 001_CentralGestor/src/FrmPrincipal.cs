@@ -95,7 +95,6 @@ namespace CentralGestor
             if (MessageBox.Show("Confirma finalização do aplicativo?", "Gestor", MessageBoxButtons.YesNoCancel, MessageBoxIcon.Question) == DialogResult.Yes)
             {
                 ForcarFechamento = true;
-                trayIcon.Visible = false;
                 Application.Exit();
             }
         }
@@ -195,9 +194,13 @@ namespace CentralGestor
 
         private void frmPrincipal_FormClosing(object sender, FormClosingEventArgs e)
         {
-            // Set by Util.ParamReiniciarApp so Application.Restart can close the form.
+            // Set by Finalizar and Util.ParamReiniciarApp so the form can close; the tray icon is
+            // hidden first so no stale icon stays in the notification area.
             if (ForcarFechamento)
+            {
+                trayIcon.Visible = false;
                 return;
+            }
 
             // The warning shows once per run; every other close is cancelled and the panel goes to
             // the tray.
@@ -223,6 +226,7 @@ namespace CentralGestor
                 var chave = Microsoft.Win32.Registry.LocalMachine.OpenSubKey(@"SOFTWARE\Microsoft\Windows\CurrentVersion\Run", true);
                 var dadosChave = chave.GetValue("CentralGestor");
                 chave.SetValue("CentralGestor", Application.ExecutablePath + " /silencioso");
+                chave.Close();
                 AddMemo("Adicionado aplicativo na inicialização do Windows");
             }
             catch (Exception ex)
