@@ -33,9 +33,9 @@ namespace Cybevia.CargaBalanca.Interop
         /// </summary>
         private void ChecarRetorno(IntPtr ptrRetorno)
         {
-            string AResultado = Marshal.PtrToStringAnsi(ptrRetorno);
-            if (AResultado != "OK")
-                throw new Exception(AResultado);
+            string retorno = Marshal.PtrToStringAnsi(ptrRetorno);
+            if (retorno != "OK")
+                throw new Exception(retorno);
         }
 
         private decimal Valor(decimal valor, int decimais = 2, bool truncar = true)
@@ -47,11 +47,10 @@ namespace Cybevia.CargaBalanca.Interop
         {
             // With precisao 3 the factor is 1000, so 12.3459 becomes 12345 thousandths and then
             // 12.345, cut rather than rounded.
-            decimal ANumber = (decimal)Math.Pow(10, precisao);
+            decimal fator = (decimal)Math.Pow(10, precisao);
             // The cast to long means values whose scaled size goes past the long range will fail
             // here.
-            long ANumberTrunc = (long)Math.Truncate(ANumber * valor);
-            return (decimal)ANumberTrunc / ANumber;
+            return (long)Math.Truncate(fator * valor) / fator;
         }
 
         public bool GerarArquivos(string diretorio)
