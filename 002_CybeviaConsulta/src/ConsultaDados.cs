@@ -31,7 +31,7 @@ namespace Cybevia.Consulta
         public static extern IntPtr DLLConsultarCNPJ(string ACNPJ, string ACaptcha);
 
         [DllImport("Cybevia.ConsultaDados.dll", EntryPoint = "ConsultarCPF", SetLastError = true)]
-        public static extern IntPtr DLLConsultarCPF(string ACNPJ, string ADataNascimento, string ACaptcha);
+        public static extern IntPtr DLLConsultarCPF(string ACPF, string ADataNascimento, string ACaptcha);
 
         /// <summary>
         /// The captcha CNPJ reply is read as ANSI; every other reply is read with PtrToStringAuto,
@@ -79,7 +79,7 @@ namespace Cybevia.Consulta
                 // below throw IndexOutOfRangeException.
                 if (vetresultado[0] == "OK")
                 {
-                    string CNPJ0 = vetresultado[1];
+                    string CNPJRetorno = vetresultado[1];
                     string InscricaoEstadual = vetresultado[2];
                     string RazaoSocial = vetresultado[3];
                     string NomeFantasia = vetresultado[4];
@@ -92,7 +92,7 @@ namespace Cybevia.Consulta
                     string Bairro = vetresultado[7];
                     string Cidade = vetresultado[8];
                     string CEP = vetresultado[9];
-                    string UF0 = vetresultado[10];
+                    string UFRetorno = vetresultado[10];
                     string Situacao = vetresultado[11];
                     string DataSituacao = vetresultado[12];
                     string SituacaoNFe = vetresultado[13];
@@ -100,7 +100,7 @@ namespace Cybevia.Consulta
 
                     return new DadosEmpresa()
                     {
-                        CNPJ = CNPJ0,
+                        CNPJ = CNPJRetorno,
                         InscricaoEstadual = InscricaoEstadual,
                         RazaoSocial = RazaoSocial,
                         NomeFantasia = NomeFantasia,
@@ -109,7 +109,7 @@ namespace Cybevia.Consulta
                         Bairro = Bairro,
                         Cidade = Cidade,
                         CEP = CEP,
-                        UF = UF0,
+                        UF = UFRetorno,
                         Situacao = Situacao,
                         DataSituacao = DataSituacao,
                         SituacaoNFe = SituacaoNFe,

@@ -11,10 +11,7 @@ namespace Cybevia.Consulta.Interfaces
 
         IDadosEmpresa ConsultarCNPJ(string CNPJ, string Captcha);
 
-        /// <summary>
-        /// The first parameter carries the CPF despite its name.
-        /// </summary>
-        IDadosPessoa ConsultarCPF(string CNPJ, string DataNascimento, string Captcha);
+        IDadosPessoa ConsultarCPF(string CPF, string DataNascimento, string Captcha);
 
         /// <summary>
         /// Returns the same path it was given once the captcha image has been written there.
