@@ -224,7 +224,6 @@ namespace CentralGestor
                 // HKLM Run applies to all users and needs administrator rights. The value is
                 // overwritten on every start with the current path.
                 var chave = Microsoft.Win32.Registry.LocalMachine.OpenSubKey(@"SOFTWARE\Microsoft\Windows\CurrentVersion\Run", true);
-                var dadosChave = chave.GetValue("CentralGestor");
                 chave.SetValue("CentralGestor", Application.ExecutablePath + " /silencioso");
                 chave.Close();
                 AddMemo("Adicionado aplicativo na inicialização do Windows");

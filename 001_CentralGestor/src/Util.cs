@@ -83,7 +83,6 @@ namespace CentralGestor
                     // Strips the mask: 12.345.678/0001-90 becomes 12345678000190.
                     String cnpj = AppInfo.Configuracao.CNPJ_CPF.Replace(".", "").Replace("-", "").Replace("/", "");
                     String BUCKET_NAME = "cybevia/clientes/" + cnpj + "/bancodados";
-                    List<UploadPartResponse> uploadResponses = new List<UploadPartResponse>();
                     //Amazon S3
                     IAmazonS3 client = new AmazonS3Client(RegionEndpoint.SAEast1);
                     var request = new PutObjectRequest

@@ -39,11 +39,7 @@ namespace CentralGestor.Workers
             try
             {
                 if (Util.CarregarParamBool("corrigir_nf_pendente", "exportacao_doc_fiscal"))
-                {
-                    bool corrigirNFe = Util.CarregarParamBool("corrigir_nf_pendente", "exportacao_doc_fiscal");
-                    if (corrigirNFe)
-                        CorrigirNFePendente();
-                }
+                    CorrigirNFePendente();
 
                 if (Util.CarregarParamBool("habilitar", "exportacao_doc_fiscal"))
                 {
@@ -121,14 +117,14 @@ namespace CentralGestor.Workers
                                 notaFiscalInutilizacao.Justificativa = "Ocorreu erro de timeout durante venda no PDV; Lançamento automático.";
                                 notaFiscalInutilizacao.Salvar(true);
 
-                                SuperNF.Classes.NFeRetornoEvento nf = NFeUtil.InutilizarNFe(notaFiscalInutilizacao);
+                                SuperNF.Classes.NFeRetornoEvento retInutilizacao = NFeUtil.InutilizarNFe(notaFiscalInutilizacao);
 
-                                notaFiscalInutilizacao.Protocolo = nf.nProt;
-                                notaFiscalInutilizacao.ChaveAcessoEvento = nf.chNFe;
-                                notaFiscalInutilizacao.RetornoWS = nf.xMotivo;
-                                notaFiscalInutilizacao.XML = nf.XML;
+                                notaFiscalInutilizacao.Protocolo = retInutilizacao.nProt;
+                                notaFiscalInutilizacao.ChaveAcessoEvento = retInutilizacao.chNFe;
+                                notaFiscalInutilizacao.RetornoWS = retInutilizacao.xMotivo;
+                                notaFiscalInutilizacao.XML = retInutilizacao.XML;
 
-                                if (nf.cStat == 102)
+                                if (retInutilizacao.cStat == 102)
                                 {
                                     notaFiscalInutilizacao.Status = StatusNotaFiscalEnum.AUTORIZADA;
                                     notaFiscal.Status = StatusNotaFiscalEnum.INUTILIZADA;
@@ -136,7 +132,7 @@ namespace CentralGestor.Workers
                                 }
                                 else
                                 {
-                                    retorno = "Retorno inutilização: " + nf.xMotivo;
+                                    retorno = "Retorno inutilização: " + retInutilizacao.xMotivo;
                                 }
                                 notaFiscalInutilizacao.Salvar(true);
                             }

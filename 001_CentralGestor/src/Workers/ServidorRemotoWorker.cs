@@ -32,12 +32,12 @@ namespace CentralGestor.Workers
         public void AguardarConexao()
         {            
             TcpListener tcpListener = null;
-            int Port = 1010;            
+            int porta = 1010;
 
             // Create and start listening for connections
             try
             {
-                tcpListener = new TcpListener(IPAddress.Loopback, Port);
+                tcpListener = new TcpListener(IPAddress.Loopback, porta);
                 tcpListener.Start();
             }
             catch (Exception ex)
@@ -49,7 +49,6 @@ namespace CentralGestor.Workers
             while (true)
             {
                 TcpClient tcpClient = null;
-                NetworkStream netStream = null;
                 try
                 {
                     if (tcpListener.Pending())
@@ -68,8 +67,6 @@ namespace CentralGestor.Workers
                 }
                 finally
                 {
-                    if (netStream != null)
-                        netStream.Close();
                     if (tcpClient != null)
                         tcpClient.Close();
                 }
@@ -82,14 +79,14 @@ namespace CentralGestor.Workers
             {
                 FileInfo backup = new FileInfo(@"C:\Temp\enviar.rar");
 
-                byte[] data = BitConverter.GetBytes(backup.Length);
+                byte[] tamanho = BitConverter.GetBytes(backup.Length);
 
                 
-                byte[] data2 = File.ReadAllBytes(backup.FullName);
+                byte[] conteudo = File.ReadAllBytes(backup.FullName);
 
-                cliente.Client.Send(data); 
+                cliente.Client.Send(tamanho); 
 
-                cliente.Client.Send(data2);
+                cliente.Client.Send(conteudo);
             }
         }
     }
